@@ -30,9 +30,9 @@ namespace TabsStudioITransform
 
 					using(var reader = XmlReader.Create(file, settings))
 					{
-						// If the file holds something other than Options, "as" yields null rather
-						// than throwing.
-						return xmlSerializer.Deserialize(reader) as Options;
+						// A file holding something other than Options throws; one whose root is nil
+						// yields null, and gets the defaults too.
+						return xmlSerializer.Deserialize(reader) as Options ?? new Options();
 					}
 				}
 			}

@@ -45,6 +45,7 @@ namespace TabsStudioITransform.Tests
 			{
 				null,
 				"<Settings><interfaceRegex>x</interfaceRegex></Settings>",
+				"<Options xsi:nil=\"true\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" />",
 				"<!DOCTYPE Options [<!ENTITY e \"x\">]><Options><interfaceRegex>&e;</interfaceRegex></Options>",
 			};
 			foreach(var content in contents)
