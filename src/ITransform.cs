@@ -158,7 +158,7 @@ namespace TabsStudioITransform
 				if(IsInterfaceWindow(tabExtension.Window))
 				{
 					// Insert a global transform to replace the entire name.
-					tab.TitleManager.Transforms.Add(new TitleTransform("^.*$", GetWindowCaption(tabExtension.Window), transformTag));
+					tab.TitleManager.Transforms.Add(new TitleTransform("^.*$", Regex.Replace(GetWindowCaption(tabExtension.Window), options.interfaceRegex, options.replacementRegex), transformTag));
 					tab.TitleManager.ApplyTransforms();
 				}
 			}
