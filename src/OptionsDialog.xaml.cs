@@ -18,12 +18,12 @@ namespace TabsStudioITransform
 
 			InitializeComponent();
 
-			textBox1.Text = options.interfaceRegex;
-			textBox3.Text = options.replacementRegex;
+			textBoxInterface.Text = options.interfaceRegex;
+			textBoxReplacement.Text = options.replacementRegex;
 			textBoxRename.Text = options.renameRegex;
 		}
 
-		void button1_Click(object sender, RoutedEventArgs e)
+		void buttonOK_Click(object sender, RoutedEventArgs e)
 		{
 			try
 			{
@@ -38,8 +38,8 @@ namespace TabsStudioITransform
 				return;
 			}
 
-			options.interfaceRegex = textBox1.Text;
-			options.replacementRegex = textBox3.Text;
+			options.interfaceRegex = textBoxInterface.Text;
+			options.replacementRegex = textBoxReplacement.Text;
 			options.renameRegex = textBoxRename.Text;
 
 			DialogResult = true;
@@ -48,10 +48,10 @@ namespace TabsStudioITransform
 		void VerifyRegex()
 		{
 			// Generate exceptions if there's a problem with the regex.
-			new Regex(textBox1.Text);
+			new Regex(textBoxInterface.Text);
 			// Running a real replace on a sample name also catches replacement errors that
 			// constructing the Regex alone would not.
-			Regex.Replace("test.cs", textBox1.Text, textBox3.Text);
+			Regex.Replace("test.cs", textBoxInterface.Text, textBoxReplacement.Text);
 		}
 	}
 }
