@@ -119,14 +119,14 @@ namespace TabsStudioITransform
 					{
 						// Rules are separated by ';', so a pattern cannot itself contain a
 						// semicolon.
-						var names = options.renameRegex.Split(';');
+						var rules = options.renameRegex.Split(';');
 						
-						foreach(var name in names)
+						foreach(var rule in rules)
 						{
 							// Each rule is "pattern/replacement"; an entry with no slash or more
 							// than one is skipped silently, so a regex containing '/' cannot be
 							// used.
-							var split = name.Split('/');
+							var split = rule.Split('/');
 							
 							if(split.Length == 2)
 							{
@@ -166,18 +166,18 @@ namespace TabsStudioITransform
 
 		string GetWindowCaption(EnvDTE.Window w)
 		{
-			string path = w.Caption;
+			string caption = w.Caption;
 
 			// The suffix is stripped before matching too, so interfaceRegex sees the same text as
 			// the displayed title.
 			const string readOnlyMessage = " [Read Only]";
-			if(path.EndsWith(readOnlyMessage))
+			if(caption.EndsWith(readOnlyMessage))
 			{
 				// Remove the RO text; it doesn't display well.
-				path = path.Remove(path.Length - readOnlyMessage.Length);
+				caption = caption.Remove(caption.Length - readOnlyMessage.Length);
 			}
 
-			return path;
+			return caption;
 		}
 
 		bool IsInterfaceWindow(EnvDTE.Window w)
